@@ -1,0 +1,5 @@
+// Stand-in for Android's Context: a plain class.
+package android.content;
+
+public class Context {
+}
